@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class pixelcameffect : MonoBehaviour
+{
+	public Material effectMaterial;
+	void Start()
+	{
+		
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		
+	}
+
+	void OnRenderImage(RenderTexture src, RenderTexture dst){
+		Graphics.Blit(src, dst, effectMaterial);
+	}
+}
