@@ -53,9 +53,8 @@ public static class Game
         }
         else
         {
-            // A leading count, unless it is a lone digit key.
             int frames = 1;
-            if (words.Length > 0 && int.TryParse(words[0], out int n) && (words.Length > 1 || words[0].Length > 1))
+            if (words.Length > 0 && int.TryParse(words[0], out int n))
             {
                 frames = n;
                 words = words.Skip(1).ToArray();

@@ -196,7 +196,7 @@ public static class Scenes
         pi.maxBullets = 35; pi.caseSize = 14; pi.boltSize = 4; pi.objLasts = 3;
         pi.swapweapom = Clip("swap"); pi.healsfx = Clip("heal"); pi.hurtsfx = Clip("hurt"); pi.empsfx = Clip("emp");
         var hc = player.With<healthController>();
-        hc.t = Hud("HealthText"); hc.maxhealth = 3; hc.healVal = 1;
+        hc.t = Hud("HealthText"); hc.maxhealth = 3; hc.healVal = 2;
         var capsule = player.With<CapsuleCollider>();
         capsule.center = new Vector3(0, 1, 0); capsule.radius = 0.4f;
         player.With<AudioSource>();

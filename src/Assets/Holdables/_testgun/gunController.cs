@@ -29,12 +29,12 @@ public class gunController : MonoBehaviour
 	}
 
 	public void reload(){
-		if(ammo >= magSize){
+		if(ammo >= magSize - curMag){
 			int reloadSize = magSize - curMag;
 			curMag = magSize;
 			ammo -= reloadSize;
 		} else{
-			curMag = ammo;
+			curMag += ammo;
 			ammo = 0;
 		}
 	}
