@@ -47,8 +47,8 @@ public static class Game
         }
         else if (words.FirstOrDefault() == "click")
         {
-            var menu = Engine.components.OfType<menuController>().First();
-            typeof(menuController).GetMethod(words[1]).Invoke(menu, null);
+            var menu = Engine.components.OfType<menuController>().FirstOrDefault();
+            if (menu != null) typeof(menuController).GetMethod(words[1])?.Invoke(menu, null);
             LoadRequested();
         }
         else
