@@ -72,7 +72,7 @@ public static class Game
         foreach (var t in Engine.components.OfType<Text>())
         {
             string now = t.enabled && t.gameObject.activeInHierarchy ? string.Join(" ", t.text.Split('\n', StringSplitOptions.RemoveEmptyEntries)).Trim() : null;
-            if (now != null && now != shown.GetValueOrDefault(t, "")) Console.WriteLine(t.name + ": " + now);
+            if (now != null && now != shown.GetValueOrDefault(t, "")) Console.WriteLine((t.name + ": " + now).TrimEnd());
             shown[t] = now;
         }
     }
