@@ -21,8 +21,13 @@ namespace UnityEngine
         // Takes an object the host built, with its children, out of the scene: a prefab.
         public static void Prefab(GameObject g)
         {
-            foreach (var t in g.transform.Tree()) t.gameObject.inScene = false;
+            TakeOut(g);
             Leave();
+        }
+
+        static void TakeOut(GameObject g)
+        {
+            foreach (var t in g.transform.Tree()) t.gameObject.inScene = false;
         }
 
         static void Leave()
@@ -45,8 +50,7 @@ namespace UnityEngine
             foreach (var cam in components.OfType<Camera>().Where(c => c.enabled && Live(c)).ToList())
                 foreach (var b in cam.gameObject.GetComponents<MonoBehaviour>())
                     Call(b, "OnRenderImage", new RenderTexture(), new RenderTexture());
-            foreach (var g in objects.Where(g => g.destroyed).ToList())
-                foreach (var t in g.transform.Tree()) t.gameObject.inScene = false;
+            foreach (var g in objects.Where(g => g.destroyed).ToList()) TakeOut(g);
             Leave();
         }
 

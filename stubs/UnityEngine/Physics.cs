@@ -113,14 +113,13 @@ namespace UnityEngine
         {
             foreach (var r in Engine.components.OfType<Rigidbody>().Where(Engine.Live).ToList())
                 r.transform.position += r.velocity * dt;
-            var cs = Engine.components.OfType<Collider>().Where(c => c.enabled && Engine.Live(c)).ToList();
+            var cs = Engine.components.OfType<Collider>().Where(c => c.enabled && Engine.Live(c)).Select(c => (c, c.Shape)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cs.Count; i++)
                 for (int j = i + 1; j < cs.Count; j++)
                 {
-                    Collider a = cs[i], b = cs[j];
-                    var (ab, at, ar) = a.Shape;
-                    var (bb, bt, br) = b.Shape;
+                    var (a, (ab, at, ar)) = cs[i];
+                    var (b, (bb, bt, br)) = cs[j];
                     if (!(a.isTrigger || b.isTrigger) || Gap(ab, at, bb, bt) > ar + br) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
