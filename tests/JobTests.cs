@@ -277,10 +277,12 @@ public class JobTests : Play
     [Fact]
     public void J16_Exit()
     {
-        Game.Load("1");
+        Game.Load("0");
+        Lines("click StartGame");
         At(99);
         Lines("");
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Assert.True(Cursor.visible);
         Assert.StartsWith("You escaped", Hud("MainPanel"));
     }
 

@@ -22,7 +22,8 @@ public class RuleTests : Play
     [Fact]
     public void HealNeedsAnItemAndAHurtPlayer_DeathLoadsScene2()
     {
-        Game.Load("1");
+        Game.Load("0");
+        Lines("click StartGame");
         var hc = Get<healthController>("Player");
         At(12);
         Lines("mouse0", "c", "");
@@ -37,6 +38,7 @@ public class RuleTests : Play
         Lines("");
         Assert.StartsWith("You died", Hud("MainPanel"));
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Assert.True(Cursor.visible);
     }
 
     [Fact]

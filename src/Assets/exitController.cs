@@ -20,6 +20,7 @@ public class exitController : MonoBehaviour
         if (other.name.Equals("Player"))
         {
             Cursor.lockState = CursorLockMode.None;
+            Cursor.visible = true;
             SceneManager.LoadScene(3);
         }
     }

@@ -34,6 +34,7 @@ public class healthController : MonoBehaviour
 		pm.GetBit();
 		if(currhealth <= 0){
 			Cursor.lockState = CursorLockMode.None;
+			Cursor.visible = true;
 			SceneManager.LoadScene(2);
 		}
 	}
