@@ -115,7 +115,7 @@ public static class Scenes
         var bob = camObj.With<HeadBob>();
         var look = camObj.With<headMouseLook>();
         camObj.With<ratioForcer>();
-        camObj.With<pixelcameffect>().effectMaterial = new Material { name = "Pixelate" };
+        camObj.With<pixelCamEffect>().effectMaterial = new Material { name = "Pixelate" };
         var cam = camObj.transform;
 
         var ammo = Hud("Canvas");

@@ -313,7 +313,7 @@ public class JobTests : Play
         var cam = Get<Camera>("Camera");
         Assert.Equal(0.75f, cam.rect.width, 3);
         Assert.Equal(0.125f, cam.rect.x, 3);
-        Assert.Same(Get<pixelcameffect>("Camera").effectMaterial, Graphics.lastMaterial);
+        Assert.Same(Get<pixelCamEffect>("Camera").effectMaterial, Graphics.lastMaterial);
         Screen.width = 800;
         Screen.height = 800;
         Game.Load("1");

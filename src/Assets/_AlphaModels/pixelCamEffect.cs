@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [ExecuteInEditMode]
-public class pixelcameffect : MonoBehaviour
+public class pixelCamEffect : MonoBehaviour
 {
 	public Material effectMaterial;
 	void Start()
