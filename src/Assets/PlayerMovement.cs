@@ -34,7 +34,7 @@ public class PlayerMovement : MonoBehaviour
         bangColl = bang.GetComponent<SphereCollider>();
         sc = slide.GetComponent<slideController>();
         bc = barrel.GetComponent<barrelController>();
-        hc = this.gameObject.GetComponent<healthController>(); ;
+        hc = this.gameObject.GetComponent<healthController>();
         Cursor.lockState = CursorLockMode.Locked;
         collider = GetComponent<CapsuleCollider>();
         crouched = true;

@@ -5,8 +5,8 @@ public class ratioForcer : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        float desiredRatio = (float)4 / (float)3;
-        float prospRatio = (float)Screen.width / (float)Screen.height / desiredRatio;
+        float desiredRatio = 4f / 3f;
+        float prospRatio = (float)Screen.width / Screen.height / desiredRatio;
         Camera cam = GetComponent<Camera>();
         Rect rect;
 

@@ -20,7 +20,7 @@ public class casingEject : MonoBehaviour
 	public void doEject(){
 		Quaternion rot = gameObject.transform.rotation;
 		Vector3 vect = gameObject.transform.position;
-		Rigidbody cas = Object.Instantiate(casing, vect, rot) as Rigidbody;
+		Rigidbody cas = Object.Instantiate(casing, vect, rot);
 		cas.velocity = transform.TransformDirection(Vector3.right * speed);
 	}
 }
