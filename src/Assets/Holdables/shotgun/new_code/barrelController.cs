@@ -229,9 +229,9 @@ public class barrelController : MonoBehaviour
                 lcO.getBolted();
             }
 
-            zombieBody exO = hit.collider.GetComponent<zombieBody>();
-            if(exO != null){
-                exO.getShot();
+            zombieBody zbO = hit.collider.GetComponent<zombieBody>();
+            if(zbO != null){
+                zbO.getShot();
             }
 
 
